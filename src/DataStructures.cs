@@ -35,6 +35,16 @@ namespace GameDemo
 
     }
 
+    enum CardType
+    {
+        ForestCard,
+        ManufacturingCard,
+        PowerStationCard,
+        BuyLandCard,
+        SupportCard,
+        ResourceTransferCard
+    }
+
     class Card
     {
         public int height;

@@ -103,6 +103,12 @@ namespace GameDemo
         }
 
     }
+    enum Step2State
+    {
+        Idle,
+        BuildCardChosen,
+        ActionCardChosen
+    }
     class Step2 //卡片放置,定时放置卡片
     {
         private GameFlow gameFlow;
@@ -119,7 +125,14 @@ namespace GameDemo
             {
                 bEnd = value;
                 if (!bEnd)
+                {
                     timing.StartTiming(30.0f);
+                    map.OnClick = OnClickMap;
+                    foreach (MyButton cardButton in cardButtonList)
+                    {
+                        cardButton.OnClick = OnClickCard;
+                    }
+                }
             }
         }
 
@@ -135,11 +148,6 @@ namespace GameDemo
             this.gameFlow = gameFlow;
             bEnd = true;
             step2State = Step2State.Idle;
-            map.OnClick = OnClickMap;
-            foreach (MyButton cardButton in cardButtonList)
-            {
-                cardButton.OnClick = OnClickCard;
-            }
             timing = new CountDown(gameFlow, new Vector2(300, 30));
         }
 
