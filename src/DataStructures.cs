@@ -59,7 +59,7 @@ namespace GameDemo
         private Attribute buildCardAttribute;
 
         private Animation animation;
-        private AnimationPlayer spirite;
+        private AnimationPlayer sprite;
 
         public Card(Texture2D texture, CardType cardType, int cardID)
         {
@@ -78,7 +78,7 @@ namespace GameDemo
         }
         public void Update(GameTime gameTime)
         {
-            spirite.PlayAnimation(animation);
+            sprite.PlayAnimation(animation);
         }
         public void setTexture(Texture2D texture)
         {

@@ -33,16 +33,16 @@ namespace GameDemo
             }
             get { return press_texture; }
         }
-        public float Scall
+        public float Scale
         {
             set
             {
-                scall = value;
+                scale = value;
                 
-                size.X = release_texture.Width * scall;
-                size.Y = release_texture.Height * scall;
+                size.X = release_texture.Width * scale;
+                size.Y = release_texture.Height * scale;
             }
-            get { return scall;}
+            get { return scale;}
         }
         public EventHandler OnClick
         {
@@ -77,7 +77,7 @@ namespace GameDemo
         private Texture2D texture;
         private Texture2D release_texture = null;
         private Texture2D press_texture = null;
-        private float scall = 1.0f;
+        private float scale = 1.0f;
         private EventHandler onClick = null;
         private bool bPress = false;
         private bool bEnable = true;
@@ -94,7 +94,7 @@ namespace GameDemo
         {
             if(!bHide && texture != null)
                 spriteBatch.Draw(texture, position, new Rectangle(0, 0, texture.Width, texture.Height), 
-                    Color.White, 0.0f, new Vector2(0,0), scall, SpriteEffects.None, 0.0f);
+                    Color.White, 0.0f, new Vector2(0,0), scale, SpriteEffects.None, 0.0f);
         }
         public void Update(GameTime gameTime)
         {

@@ -10,13 +10,13 @@ namespace GameDemo
 {
     class BuildCardMark
     {
-        public Card buildCardChoosen;
+        public Card buildCardChosen;
         public Vector2 position;
     }
     class ActionCardMark
     {
-        public int moneycardNum;
-        public Card actionCardChoosen;
+        public int moneyCardNum;
+        public Card actionCardChosen;
         public int LandID;
     }
 
@@ -115,7 +115,7 @@ namespace GameDemo
         private CountDown timing;
         private Step2State step2State;
         private bool bEnd = true;
-        private BuildCardMark tempbuildCardMark;
+        private BuildCardMark tempBuildCardMark;
         private ActionCardMark tempActionCardMark;
         private Card tempCard;
         public bool IsEnd
@@ -180,11 +180,11 @@ namespace GameDemo
             DrawMouseCard(gameTime, spriteBatch);
             foreach (BuildCardMark buildCardMark in myself.buildCardList)
             {
-                buildCardMark.buildCardChoosen.Draw(gameTime, spriteBatch);
+                buildCardMark.buildCardChosen.Draw(gameTime, spriteBatch);
             }
             foreach (ActionCardMark actionCardMark in myself.actionCardList)
             {
-                actionCardMark.actionCardChoosen.Draw(gameTime, spriteBatch);
+                actionCardMark.actionCardChosen.Draw(gameTime, spriteBatch);
             }
 
         }
@@ -227,26 +227,26 @@ namespace GameDemo
                 myself.CardNum[nPressCardType]--;
                 if (step2State == Step2State.BuildCardChosen)
                 {
-                    tempbuildCardMark = new BuildCardMark();
+                    tempBuildCardMark = new BuildCardMark();
                     switch (nPressCardType)
                     {
                         case 0:
                             tempCard = new Card(texture_card[0], CardType.ForestCard, 0);
-                            tempbuildCardMark.buildCardChoosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = tempCard;
                             break;
                         case 1:
                             tempCard = new Card(texture_card[1], CardType.ManufacturingCard, 1);
-                            tempbuildCardMark.buildCardChoosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = tempCard;
                             break;
                         case 2:
                             tempCard = new Card(texture_card[2], CardType.PowerStationCard, 2);
-                            tempbuildCardMark.buildCardChoosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = tempCard;
                             break;
                         default:
                             return;
                     }
-                    tempbuildCardMark.buildCardChoosen.position = GlobalInfo.mouse.Position;
-                    myself.buildCardList.Add(tempbuildCardMark);
+                    tempBuildCardMark.buildCardChosen.position = GlobalInfo.mouse.Position;
+                    myself.buildCardList.Add(tempBuildCardMark);
                     step2State = Step2State.Idle;
                     nPressCardType = -1;
                 }
@@ -257,20 +257,20 @@ namespace GameDemo
                     {
                         case 3:
                             tempCard = new Card(texture_card[3], CardType.BuyLandCard, 3);
-                            tempActionCardMark.actionCardChoosen = tempCard;
+                            tempActionCardMark.actionCardChosen = tempCard;
                             break;
                         case 4:
                             tempCard = new Card(texture_card[4], CardType.SupportCard, 4);
-                            tempActionCardMark.actionCardChoosen = tempCard;
+                            tempActionCardMark.actionCardChosen = tempCard;
                             break;
                         case 5:
                             tempCard = new Card(texture_card[5], CardType.ResourceTransferCard, 5);
-                            tempActionCardMark.actionCardChoosen = tempCard;
+                            tempActionCardMark.actionCardChosen = tempCard;
                             break;
                         default:
                             return;
                     }
-                    tempActionCardMark.actionCardChoosen.position = GlobalInfo.mouse.Position;
+                    tempActionCardMark.actionCardChosen.position = GlobalInfo.mouse.Position;
                     myself.actionCardList.Add(tempActionCardMark);
                     step2State = Step2State.Idle;
                     nPressCardType = -1;
@@ -340,7 +340,7 @@ namespace GameDemo
         private Vector2 position;
         private int width, height;
         private Animation animation;
-        private AnimationPlayer spirite;
+        private AnimationPlayer sprite;
         private Rectangle backRec;
         private readonly MyMouse mouse = GlobalInfo.mouse;
         private EventHandler onClick = null;
@@ -367,7 +367,7 @@ namespace GameDemo
 
         public void Update(GameTime gameTime)
         {
-            spirite.PlayAnimation(animation);
+            sprite.PlayAnimation(animation);
             if (IsInDistrict(mouse.Position))
             {
                 if (MyMouseState.LeftButtonPressed == mouse.curLeftState &&

@@ -121,8 +121,8 @@ namespace GameDemo.Tests
             Click(100, 120);
             ClickCard(3);
             Click(300, 320);
-            Assert.Equal(new Vector2(100, 120), ((BuildCardMark)Assert.Single(me.buildCardList)).buildCardChoosen.position);
-            Assert.Equal(CardType.BuyLandCard, ((ActionCardMark)Assert.Single(me.actionCardList)).actionCardChoosen.cardType);
+            Assert.Equal(new Vector2(100, 120), ((BuildCardMark)Assert.Single(me.buildCardList)).buildCardChosen.position);
+            Assert.Equal(CardType.BuyLandCard, ((ActionCardMark)Assert.Single(me.actionCardList)).actionCardChosen.cardType);
             Assert.Equal(1, me.CardNum[0]);
             Assert.Equal(4, me.CardNum[3]);
 
