@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace GameDemo
 {
-    //一轮:发牌(Step4),放置卡片(Step2),士地拥有者处理(Step3)
+    //一轮:发牌(Step4),放置卡片(Step2),土地拥有者处理(Step3)
     class GameFlow
     {
         public MainGame mainGame;

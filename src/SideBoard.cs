@@ -25,7 +25,7 @@ namespace GameDemo
         public int BuyerID;
         public int moneyCardNum;
     }
-    //helpfor Stepfour
+    //help for Step4
     class CompeteInformation
     {
         //lands belong to one owner may differ
@@ -73,7 +73,7 @@ namespace GameDemo
         }
         
     }
-    class Step3 //等待士地拥有者处理建造卡
+    class Step3 //等待土地拥有者处理建造卡
     {
         private GameFlow gameFlow;
         private bool bEnd = true;
