@@ -101,7 +101,7 @@ namespace GameDemo
 
         private Nuclex.WindowInputCapturer wic;
         private SpriteFontX sfx;
-        private Texture2D inputtext;
+        private Texture2D inputImage;
         private string showText = string.Empty;
 
         public FontInput(Game game, GraphicsDeviceManager graphics)
@@ -109,13 +109,12 @@ namespace GameDemo
             this.wic = new Nuclex.WindowInputCapturer(game.Window.Handle, game);
 
             this.sfx = new SpriteFontX(@"", 18, graphics);
-            this.inputtext = GlobalInfo.content.Load<Texture2D>("inputImage");
+            this.inputImage = GlobalInfo.content.Load<Texture2D>("inputImage");
         }
 
         public void Update(GameTime gameTime)
         {
-            List<Character> charatlist = Nuclex.WindowInputCapturer.myCharacters;
-            foreach (Character cInfo in charatlist)
+            foreach (Character cInfo in Nuclex.WindowInputCapturer.myCharacters)
             {
                 if (!cInfo.IsUsed)
                 {
@@ -145,7 +144,7 @@ namespace GameDemo
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(inputtext, new Vector2(250.0f, 200.0f),Color.White);
+            spriteBatch.Draw(inputImage, new Vector2(250.0f, 200.0f),Color.White);
             spriteBatch.DrawStringX(sfx, showText, new Vector2(250.0f, 200.0f), Color.Black);
         }
 
