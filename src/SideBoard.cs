@@ -117,7 +117,6 @@ namespace GameDemo
         private bool bEnd = true;
         private BuildCardMark tempBuildCardMark;
         private ActionCardMark tempActionCardMark;
-        private Card tempCard;
         public bool IsEnd
         {
             get { return bEnd; }
@@ -231,16 +230,13 @@ namespace GameDemo
                     switch (nPressCardType)
                     {
                         case 0:
-                            tempCard = new Card(texture_card[0], CardType.ForestCard, 0);
-                            tempBuildCardMark.buildCardChosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = new Card(texture_card[0], CardType.ForestCard, 0);
                             break;
                         case 1:
-                            tempCard = new Card(texture_card[1], CardType.ManufacturingCard, 1);
-                            tempBuildCardMark.buildCardChosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = new Card(texture_card[1], CardType.ManufacturingCard, 1);
                             break;
                         case 2:
-                            tempCard = new Card(texture_card[2], CardType.PowerStationCard, 2);
-                            tempBuildCardMark.buildCardChosen = tempCard;
+                            tempBuildCardMark.buildCardChosen = new Card(texture_card[2], CardType.PowerStationCard, 2);
                             break;
                         default:
                             return;
@@ -256,16 +252,13 @@ namespace GameDemo
                     switch (nPressCardType)
                     {
                         case 3:
-                            tempCard = new Card(texture_card[3], CardType.BuyLandCard, 3);
-                            tempActionCardMark.actionCardChosen = tempCard;
+                            tempActionCardMark.actionCardChosen = new Card(texture_card[3], CardType.BuyLandCard, 3);
                             break;
                         case 4:
-                            tempCard = new Card(texture_card[4], CardType.SupportCard, 4);
-                            tempActionCardMark.actionCardChosen = tempCard;
+                            tempActionCardMark.actionCardChosen = new Card(texture_card[4], CardType.SupportCard, 4);
                             break;
                         case 5:
-                            tempCard = new Card(texture_card[5], CardType.ResourceTransferCard, 5);
-                            tempActionCardMark.actionCardChosen = tempCard;
+                            tempActionCardMark.actionCardChosen = new Card(texture_card[5], CardType.ResourceTransferCard, 5);
                             break;
                         default:
                             return;
