@@ -74,7 +74,7 @@ namespace GameDemo
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             spriteBatch.Draw(texture, position, new Rectangle(0, 0, texture.Width, texture.Height),
-                    Color.White, 0.0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0.0f);
+                    Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
         }
         public void Update(GameTime gameTime)
         {
@@ -179,7 +179,7 @@ namespace GameDemo
             cardButtonList = new ArrayList();
             MyButton temp;
             float distance = 1000.0f / 22.5f;
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < texture_card.Length; i++)
             {
                 temp = new MyButton(texture_card[i], null);
                 temp.position = new Vector2(200.0f + i * distance, 600.0f);
@@ -234,7 +234,7 @@ namespace GameDemo
             {
                 tempPlayer = new Player();
                 tempPlayer.name = "player" + i;
-                for (int j = 0; j < 9; j++)
+                for (int j = 0; j < tempPlayer.CardNum.Length; j++)
                     tempPlayer.CardNum[j] = j+1;
                 tempPlayer.buildCardList = new ArrayList();
                 tempPlayer.actionCardList = new ArrayList();

@@ -94,7 +94,7 @@ namespace GameDemo
         {
             if(!bHide && texture != null)
                 spriteBatch.Draw(texture, position, new Rectangle(0, 0, texture.Width, texture.Height), 
-                    Color.White, 0.0f, new Vector2(0,0), scale, SpriteEffects.None, 0.0f);
+                    Color.White, 0.0f, Vector2.Zero, scale, SpriteEffects.None, 0.0f);
         }
         public void Update(GameTime gameTime)
         {
