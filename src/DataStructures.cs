@@ -228,7 +228,6 @@ namespace GameDemo
             texture_card[7] = content.Load<Texture2D>("card8");
             texture_card[8] = content.Load<Texture2D>("card1");
             operatingBoard = new OperatingBoard();
-            playerList = new ArrayList();
             Player tempPlayer;
             for (int i = 0; i < 4; i++)
             {
@@ -240,7 +239,7 @@ namespace GameDemo
                 tempPlayer.actionCardList = new ArrayList();
                 playerList.Add(tempPlayer);
             }
-            player = ((Player)playerList[0]);
+            player = (Player)playerList[0];
         }
     }
 }
